@@ -1,4 +1,4 @@
--- stp_GetFundsTransferReport 'clientId', fromDate, toDate, trxnType, 'groupId', 'bank', 'managerVersion'
+-- SQL Server stand-in, procedure stp_GetFundsTransferReport 'clientId', fromDate, toDate, trxnType, 'groupId', 'bank', 'managerVersion'
 -- Dates are yyyyMMdd numbers, both ends included, 0 and 0 for all dates. trxnType 0 all, 1 success
 -- (code 0), 2 failure (any other code but 3), 3 pending (code 3). bank '' for any.
 SELECT t.sTransactionId, t.sDateTime, t.sProductId, p.sProductName, b.sBankName, t.nAmount,

@@ -1,4 +1,4 @@
--- stp_PGGetBankListMappedToProduct: the products, the product-to-bank mappings, and the banks
+-- SQL Server stand-in, procedure stp_PGGetBankListMappedToProduct: the products, the product-to-bank mappings, and the banks
 -- mapped to a product.
 SELECT sProductId, sProductName FROM Product ORDER BY sProductId;
 SELECT sProductId, sMasterBankId FROM ProductBank ORDER BY sProductId, sMasterBankId;

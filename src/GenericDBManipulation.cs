@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using FT.iNetNet;
 
 namespace GenericDBManipulation
 {
@@ -33,6 +34,7 @@ namespace GenericDBManipulation
             {
                 iret = -1;
                 sret = ex.Message;
+                LogWriter.WriteLog("DataFetcher", "ExecuteDataSet", ex.Message, "PG");
             }
             return dsResult;
         }

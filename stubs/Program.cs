@@ -10,6 +10,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
+const string strServerName = "SqlServerStandIn";
 string strFolder = AppContext.BaseDirectory;
 var dbConnection = new SqliteConnection("Data Source=:memory:");
 dbConnection.Open();
@@ -48,7 +49,7 @@ void Serve(TcpClient client)
                 }
             }
         }
-        catch (Exception ex) when (ex is IOException || ex is EndOfStreamException)
+        catch (IOException)
         {
         }
     }
@@ -85,11 +86,10 @@ byte[] LoginAck()
 {
     var ms = new MemoryStream();
     var bw = new BinaryWriter(ms);
-    byte[] arrName = Encoding.Unicode.GetBytes("SqlServerStandIn");
     bw.Write((byte)0xAD);
-    bw.Write((ushort)(1 + 4 + 1 + arrName.Length + 4));
+    bw.Write((ushort)(1 + 4 + 1 + 2 * strServerName.Length + 4));
     bw.Write(new byte[] { 0x01, 0x74, 0x00, 0x00, 0x04 });
-    WriteBVarchar(bw, "SqlServerStandIn");
+    WriteBVarchar(bw, strServerName);
     bw.Write(new byte[] { 16, 0, 0, 0 });
     WriteDone(bw, 0x0000, 0);
     return ms.ToArray();
@@ -181,15 +181,14 @@ byte[] RunBatch(string strBatch)
 void WriteError(BinaryWriter bw, string strMessage)
 {
     byte[] arrMessage = Encoding.Unicode.GetBytes(strMessage);
-    byte[] arrServer = Encoding.Unicode.GetBytes("SqlServerStandIn");
     bw.Write((byte)0xAA);
-    bw.Write((ushort)(4 + 1 + 1 + 2 + arrMessage.Length + 1 + arrServer.Length + 1 + 4));
+    bw.Write((ushort)(4 + 1 + 1 + 2 + arrMessage.Length + 1 + 2 * strServerName.Length + 1 + 4));
     bw.Write(50000);
     bw.Write((byte)1);
     bw.Write((byte)16);
     bw.Write((ushort)strMessage.Length);
     bw.Write(arrMessage);
-    WriteBVarchar(bw, "SqlServerStandIn");
+    WriteBVarchar(bw, strServerName);
     WriteBVarchar(bw, "");
     bw.Write(0);
     WriteDone(bw, 0x0002, 0);

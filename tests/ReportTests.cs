@@ -8,6 +8,8 @@ public class ReportTests : IClassFixture<Site>
     private const string C1001 = "UserID=C1001&GroupId=G1&ManagerVersion=2&Product=";
     private const string Report = "/src/FundsTransferReportA.aspx";
     private static readonly string[] FirstPage = { "HR1013", "GR1012", "IR1011", "IR1010", "HR1009", "HR1008", "GR1007", "HR1006", "IR1005", "GR1004" };
+    private static readonly string[] SuccessRows = { "HR1013", "IR1011", "HR1009", "GR1007", "HR1006", "GR1004", "HR1002", "HR1001" };
+    private static readonly string[] HdfcRows = { "HR1013", "HR1009", "HR1008", "HR1006", "HR1002", "HR1001" };
 
     [Fact]
     public void WithoutSession_EndsOnErrorPage()
@@ -64,7 +66,7 @@ public class ReportTests : IClassFixture<Site>
         browser.Post(("rdoSearch", "rdoSearch_1"), ("txtFromDate", "10-11-2026"), ("txtToDate", "20-11-2026"), ("btnSubmit", "Submit"));
         Assert.Equal(FirstPage.Take(9), browser.Rows);
         browser.Post(("rdoSearch", "rdoSearch_0"), ("rdoStatus", "1"), ("btnSubmit", "Submit"));
-        Assert.Equal(new[] { "HR1013", "IR1011", "HR1009", "GR1007", "HR1006", "GR1004", "HR1002", "HR1001" }, browser.Rows);
+        Assert.Equal(SuccessRows, browser.Rows);
         browser.Post(("rdoStatus", "2"), ("btnSubmit", "Submit"));
         Assert.Equal(new[] { "GR1012", "HR1008", "IR1003" }, browser.Rows);
         browser.Post(("rdoStatus", "0"), ("ddlBank", "INGHOLD"), ("btnSubmit", "Submit"));
@@ -72,11 +74,11 @@ public class ReportTests : IClassFixture<Site>
         Assert.Contains("<th scope=\"col\">Hold Expiry Date</th>", browser.Html);
         Assert.Contains("<td>17-11-2026</td>", browser.Html);
         browser.Post(("ddlBank", "HDFC"), ("btnSubmit", "Submit"));
-        Assert.Equal(new[] { "HR1013", "HR1009", "HR1008", "HR1006", "HR1002", "HR1001" }, browser.Rows);
+        Assert.Equal(HdfcRows, browser.Rows);
         Assert.DoesNotContain("Hold Expiry Date", browser.Html);
         browser.Post(("rdoSearch", "rdoSearch_1"), ("txtFromDate", ""), ("btnSubmit", "Submit"));
         Assert.True(browser.Response.IsSuccessStatusCode);
-        Assert.Equal(new[] { "HR1013", "HR1009", "HR1008", "HR1006", "HR1002", "HR1001" }, browser.Rows);
+        Assert.Equal(HdfcRows, browser.Rows);
     }
 
     [Fact]
@@ -93,7 +95,7 @@ public class ReportTests : IClassFixture<Site>
         browser.Post(("imgbtnExcel.x", "4"), ("imgbtnExcel.y", "4"));
         Assert.Equal("application/excel", browser.Response.Content.Headers.ContentType.MediaType);
         Assert.Matches("^attachment; filename=FundsReport\\d{2}[A-Z][a-z]{2}\\d{4}\\.xls$", string.Join("", browser.Response.Content.Headers.GetValues("content-disposition")));
-        Assert.Equal(new[] { "HR1013", "IR1011", "HR1009", "GR1007", "HR1006", "GR1004", "HR1002", "HR1001" }, browser.Rows);
+        Assert.Equal(SuccessRows, browser.Rows);
         Assert.Single(Regex.Matches(browser.Html, "<table"));
         Assert.DoesNotContain("T1013", browser.Html);
         Assert.DoesNotContain("Response Code", browser.Html);

@@ -541,8 +541,8 @@ namespace FT.PaymentGateway
                 dgfundstransferreport.RenderControl(htw);
                 Response.Write(strStyle);
                 Response.Write(sw.ToString());
-                dgfundstransferreport.Columns[0].Visible = false;
-                dgfundstransferreport.Columns[6].Visible = false;
+                dgfundstransferreport.Columns[0].Visible = true;
+                dgfundstransferreport.Columns[6].Visible = true;
                 dgfundstransferreport.AllowPaging = true;
                 // Response.End throws ThreadAbortException, and the catch below only logs it. The
                 // column and paging resets above must therefore run before this line, and they

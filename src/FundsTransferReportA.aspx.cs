@@ -625,21 +625,21 @@ namespace FT.PaymentGateway
         {
             int iret = default(int);
             string sret = string.Empty;
-            DataSet dsHDFCRefundDetails = new DataSet();
+            DataSet dsBankList = new DataSet();
             try
             {
                 dfFundsTransferDetails = new DataFetcher(GenericConfigManager.PG_CONN_STRING);
 
                 string strSql = "Exec stp_PGGetBankListMappedToProduct ";
-                dsHDFCRefundDetails = dfFundsTransferDetails.ExecuteDataSet(strSql, ref iret, ref sret);
+                dsBankList = dfFundsTransferDetails.ExecuteDataSet(strSql, ref iret, ref sret);
                 dfFundsTransferDetails.CloseConnection();
 
-                if (dsHDFCRefundDetails.Tables.Count > 0)
+                if (dsBankList.Tables.Count > 0)
                 {
                     // The bank list is taken from the third result set. The check only ensures at
                     // least one table exists, so a result with fewer than three tables throws and
                     // the bank list stays unfilled.
-                    ddlBank.DataSource = dsHDFCRefundDetails.Tables[2];
+                    ddlBank.DataSource = dsBankList.Tables[2];
                 }
                 ddlBank.DataTextField = "sBankName";
                 ddlBank.DataValueField = "sMasterBankId";

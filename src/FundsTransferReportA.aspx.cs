@@ -68,7 +68,7 @@ namespace FT.PaymentGateway
                     // product id is kept in a hidden field so later postbacks still filter by
                     // product.
                     if (Request.QueryString["AdvFundsView"] != null
-                       && Convert.ToString(Request.QueryString["AdvFundsView"]) == "Y")
+                       && Request.QueryString["AdvFundsView"] == "Y")
                     {
                         isRequestFromFundsView = true;
                     }
@@ -80,7 +80,7 @@ namespace FT.PaymentGateway
                         rdoSearch_1.Checked = true;
                         if (Request.QueryString["ProductId"] != null)
                         {
-                            hdProduct.Value = Convert.ToString(Request.QueryString["ProductId"]);
+                            hdProduct.Value = Request.QueryString["ProductId"];
                         }
 
                     }
@@ -173,7 +173,7 @@ namespace FT.PaymentGateway
                     }
                     else if (strProduct.Trim().ToUpper() == "IPO" || strProduct.Trim().ToUpper() == "MUTUALFUND")
                     {
-                        isValidSession = true; ;
+                        isValidSession = true;
                     }
                     else
                     {
@@ -324,7 +324,7 @@ namespace FT.PaymentGateway
                 {
                     isAll = false;
                 }
-                else if(Convert.ToString(ddlType.SelectedValue) == "A")
+                else if(ddlType.SelectedValue == "A")
                 {
                     isAll = true;
                 }
@@ -512,7 +512,7 @@ namespace FT.PaymentGateway
             }
             catch (Exception ex)
             {
-                LogWriter.WriteLog("FundsTransferReport.aspx", "ConvertToNormalDate", ex.Message.ToString(), "PG");
+                LogWriter.WriteLog("FundsTransferReport.aspx", "ConvertToNormalDate", ex.Message, "PG");
             }
 
             return strOutputDate;
@@ -623,7 +623,7 @@ namespace FT.PaymentGateway
         }
         private void FillBank()
         {
-            int iret = default(int);
+            int iret = 0;
             string sret = string.Empty;
             DataSet dsBankList = new DataSet();
             try
